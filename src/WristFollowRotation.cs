@@ -14,9 +14,8 @@ public class WristFollowRotation : MonoBehaviour {
 		masterRot = master.localRotation;
 		// t = frame time over delay; delay of zero gives infinity.
 		var t = Time.deltaTime/delay;
-		// The lerped result is stored only in a local, so this object's rotation is never changed
-		// here.
 		var newMasterRot = Quaternion.Lerp (transform.localRotation, masterRot, t);
+		transform.localRotation = newMasterRot;
 	}
 
 public virtual void Main () {
