@@ -16,10 +16,8 @@ public class FinishManager : MonoBehaviour {
 		// Faces the camera, then zeroing x and z leaves yaw only so the marker stays upright;
 		// components are not renormalised.
 		MyTransform.LookAt(MainCamera.transform, Vector3.up);
-		int i = 0;
-		MyTransform.rotation = new Quaternion(MyTransform.rotation.x,MyTransform.rotation.y,z:i,MyTransform.rotation.w);
-		var j = 0;
-		MyTransform.rotation = new Quaternion(x:j,MyTransform.rotation.y,MyTransform.rotation.z,MyTransform.rotation.w);
+		MyTransform.rotation = new Quaternion(MyTransform.rotation.x,MyTransform.rotation.y,z:0,MyTransform.rotation.w);
+		MyTransform.rotation = new Quaternion(x:0,MyTransform.rotation.y,MyTransform.rotation.z,MyTransform.rotation.w);
 	}
 
 public virtual void Main () {

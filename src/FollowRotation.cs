@@ -9,10 +9,9 @@ public class FollowRotation : MonoBehaviour {
 	public FollowRotation(){
 	}
 	public virtual void Start () {
-		var newRotation = -0.3f;
 		// Writing a raw quaternion component does not renormalise, so -0.3 tilts by an amount that
 		// depends on the other components.
-		transform.rotation = new Quaternion(x:newRotation,transform.rotation.y,transform.rotation.z,transform.rotation.w);
+		transform.rotation = new Quaternion(x:-0.3f,transform.rotation.y,transform.rotation.z,transform.rotation.w);
 	}
 		
 	public virtual void LateUpdate () {

@@ -21,8 +21,7 @@ public class onCameraCollision : MonoBehaviour {
 			shakeDuration--;
 		}
 		else if (shakeDuration == 1) {
-			var i = 0;
-			transform.localRotation = new Quaternion(transform.localRotation.x,transform.localRotation.y,z:i,transform.localRotation.w);
+			transform.localRotation = new Quaternion(transform.localRotation.x,transform.localRotation.y,z:0,transform.localRotation.w);
 			shakeDuration--;
 		}	
 	}
