@@ -10,7 +10,7 @@ public class Walker : MonoBehaviour {
 	private float walkSpeed = 1;
 	private float randNrL = 0.01f;
 	private float randNrR = 0.01f;
-	private System.Object oldPos;
+	private Vector3 oldPos;
 	
 	public virtual void Start () {
 		TheAnimator = (Animator)Body.GetComponent (typeof(Animator));
@@ -59,8 +59,8 @@ public class Walker : MonoBehaviour {
 			transform.position = new Vector3(transform.position.x,6,transform.position.z);
 			// Animation speed tracks distance per frame times 60, so at 60 fps it equals metres
 			// per second.
-			if (TheAnimator.speed != Vector3.Distance((Vector3)oldPos,transform.position)*60){
-				TheAnimator.speed = Vector3.Distance((Vector3)oldPos, transform.position)*60;
+			if (TheAnimator.speed != Vector3.Distance(oldPos,transform.position)*60){
+				TheAnimator.speed = Vector3.Distance(oldPos, transform.position)*60;
 			}
 	}
 
