@@ -20,14 +20,12 @@ public class CubeGenerator : MonoBehaviour {
 			cube.GetComponent<Renderer>().material.color = randomColor;
 			var rb = (Rigidbody)cube.gameObject.AddComponent (typeof(Rigidbody));
 			rb.mass = 50;
-			var height = (float)Random.Range (2.5f, 7);			
+			var height = Random.Range (2.5f, 7);			
 			cube.transform.localScale =  new Vector3 (Random.Range (1, 3), height, Random.Range (1, 3));
 			// Int Random.Range excludes the max, so x and z fall in -50..49 with the default
-			// ranges; the rounding below changes nothing.
-			var _x = Random.Range (-rangeX, rangeX);
-			var _z = Random.Range (-rangeZ, rangeZ);
-			var x = (int)Mathf.Round (_x);
-			var z = (int)Mathf.Round (_z);
+			// ranges.
+			var x = Random.Range (-rangeX, rangeX);
+			var z = Random.Range (-rangeZ, rangeZ);
 			// Raising by half the height puts the cube's base at y = 0, e.g. height 4 gives centre
 			// y 2.
 			cube.transform.position = new Vector3 (x, height/2, z);

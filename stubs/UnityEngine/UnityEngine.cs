@@ -107,10 +107,6 @@ namespace UnityEngine {
 		public Color (float r, float g, float b) { this.r = r; this.g = g; this.b = b; }
 	}
 
-	public static class Mathf {
-		public static float Round (float f) => (float)Math.Round (f);
-	}
-
 	public static class Random {
 		static System.Random random = new System.Random ();
 		// The int range leaves out max; the float range takes any value between the two.
