@@ -69,20 +69,19 @@ public class Walker : MonoBehaviour {
 		Handheld.Vibrate();
 		shakeDuration = 10;
 		isShaking = true;
-			var body = new GameObject[]{};
 			// Expects at least four objects tagged Arm; fewer throws an index error. Tag search
 			// order decides which arm gets which sign.
-			body = GameObject.FindGameObjectsWithTag("Arm");
+			var arms = GameObject.FindGameObjectsWithTag("Arm");
 			// Uses randNrR and randNrL from the last shake frame, so the first hit nudges the arms
 			// by only 0.002.
-			var newY = body[0].transform.localRotation.y+(randNrR/5);
-			body[0].transform.localRotation = new Quaternion(body[0].transform.localRotation.x,y:newY,body[0].transform.localRotation.z,body[0].transform.localRotation.w);
-			var newY2 = body[1].transform.localRotation.y-(randNrR/5);
-			body[1].transform.localRotation = new Quaternion(body[1].transform.localRotation.x,y:newY2,body[1].transform.localRotation.z,body[1].transform.localRotation.w);
-			var newY3 = body[2].transform.localRotation.y+(randNrL/5);
-			body[2].transform.localRotation = new Quaternion(body[2].transform.localRotation.x,y:newY3,body[2].transform.localRotation.z,body[2].transform.localRotation.w);
-			var newY4 = body[3].transform.localRotation.y-(randNrL/5);
-			body[3].transform.localRotation = new Quaternion(body[3].transform.localRotation.x,y:newY4,body[3].transform.localRotation.z,body[3].transform.localRotation.w);
+			var newY = arms[0].transform.localRotation.y+(randNrR/5);
+			arms[0].transform.localRotation = new Quaternion(arms[0].transform.localRotation.x,y:newY,arms[0].transform.localRotation.z,arms[0].transform.localRotation.w);
+			var newY2 = arms[1].transform.localRotation.y-(randNrR/5);
+			arms[1].transform.localRotation = new Quaternion(arms[1].transform.localRotation.x,y:newY2,arms[1].transform.localRotation.z,arms[1].transform.localRotation.w);
+			var newY3 = arms[2].transform.localRotation.y+(randNrL/5);
+			arms[2].transform.localRotation = new Quaternion(arms[2].transform.localRotation.x,y:newY3,arms[2].transform.localRotation.z,arms[2].transform.localRotation.w);
+			var newY4 = arms[3].transform.localRotation.y-(randNrL/5);
+			arms[3].transform.localRotation = new Quaternion(arms[3].transform.localRotation.x,y:newY4,arms[3].transform.localRotation.z,arms[3].transform.localRotation.w);
 			// Walking stops on contact and resumes at 0.5 on exit, slower than before the hit.
 			walkSpeed = 0;
 				}

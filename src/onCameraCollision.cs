@@ -32,14 +32,13 @@ public class onCameraCollision : MonoBehaviour {
 			// Each new hit restarts the shake at full length, even mid-shake.
 			shakeDuration = 10;
 			isShaking = true;
-			var body = new GameObject[]{};
 			// Needs at least two Arm-tagged objects or the index below throws.
-			body = GameObject.FindGameObjectsWithTag("Arm");
+			var arms = GameObject.FindGameObjectsWithTag("Arm");
 			// randNrZ comes from the previous shake frame; before any shake it is 0.01.
-			var newX = body[0].transform.localRotation.x+(randNrZ/2);
-			body[0].transform.localRotation = new Quaternion(x:newX,body[0].transform.localRotation.y,body[0].transform.localRotation.z,body[0].transform.localRotation.w);
-			var newX2 = body[1].transform.localRotation.x+(randNrZ/2);
-			body[1].transform.localRotation = new Quaternion(x:newX2,body[1].transform.localRotation.y,body[1].transform.localRotation.z,body[1].transform.localRotation.w);
+			var newX = arms[0].transform.localRotation.x+(randNrZ/2);
+			arms[0].transform.localRotation = new Quaternion(x:newX,arms[0].transform.localRotation.y,arms[0].transform.localRotation.z,arms[0].transform.localRotation.w);
+			var newX2 = arms[1].transform.localRotation.x+(randNrZ/2);
+			arms[1].transform.localRotation = new Quaternion(x:newX2,arms[1].transform.localRotation.y,arms[1].transform.localRotation.z,arms[1].transform.localRotation.w);
 		}else if (collision.gameObject.tag == "Finish"){
 			Debug.Log ("FINISH!!!!");
 		}
