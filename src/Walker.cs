@@ -29,10 +29,9 @@ public class Walker : MonoBehaviour {
 		if (isShaking && shakeDuration > 1){
 			randNrL = Random.Range(-0.2f, 0.2f);
 			randNrR = Random.Range(-0.2f, 0.2f);	
-			var randNrR1 = randNrR/10;
-			// Only z is replaced, so the roll is roughly randNrR1 times two radians, at most about
+			// Only z is replaced, so the roll is roughly randNrR/10 times two radians, at most about
 			// 0.04.
-			transform.localRotation = new Quaternion(transform.localRotation.x,transform.localRotation.y,z:randNrR1,transform.localRotation.w);
+			transform.localRotation = new Quaternion(transform.localRotation.x,transform.localRotation.y,z:randNrR/10,transform.localRotation.w);
 			shakeDuration--;
 		}else if (shakeDuration == 1) {
 			transform.localRotation = new Quaternion(transform.localRotation.x,transform.localRotation.y,z:0,transform.localRotation.w);

@@ -14,8 +14,7 @@ public class WristFollowRotation : MonoBehaviour {
 		masterRot = master.localRotation;
 		// t = frame time over delay; delay of zero gives infinity.
 		var t = Time.deltaTime/delay;
-		var newMasterRot = Quaternion.Lerp (transform.localRotation, masterRot, t);
-		transform.localRotation = newMasterRot;
+		transform.localRotation = Quaternion.Lerp (transform.localRotation, masterRot, t);
 	}
 
 public virtual void Main () {

@@ -16,8 +16,7 @@ public class onCameraCollision : MonoBehaviour {
 		if(isShaking && shakeDuration > 1){
 			randNrZ = Random.Range(-0.2f, 0.2f);		
 			// Dividing by ten keeps the raw z component within ±0.02.
-			var randNrZ1 = randNrZ/10;
-			transform.localRotation = new Quaternion(transform.localRotation.x,transform.localRotation.y,z:randNrZ1,transform.localRotation.w);
+			transform.localRotation = new Quaternion(transform.localRotation.x,transform.localRotation.y,z:randNrZ/10,transform.localRotation.w);
 			shakeDuration--;
 		}
 		else if (shakeDuration == 1) {
